@@ -1,0 +1,211 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace A0 {
+	public class D0 : System.Windows.Forms.Form {
+		public D0() {
+			InitializeComponent();
+			options.A5 = monitor;
+			monitor.I2();
+			options.B5 = E0.EnumNetInterfaces();
+			options.G5();
+			options.F5();
+			if (options.X5.Checked) {
+				if (monitor.A2 == 0 && !G0.DetectConnection()) {
+					MessageBox.Show("Nie znaleziono aktywnego polaczenia dial-up",
+						"ERROR");
+					// Only the automatic start is skipped here; the form is still built and the
+					// tray icon stays available.
+					return;
+				}
+				monitor.A2();
+			}
+		}
+
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				if(components != null) {
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		private C0	monitor = new C0();
+		private F0	options = new F0();
+		private NotifyIcon trayIcon;
+		private ContextMenu trayMenu;
+		private MenuItem exitItem;
+		private MenuItem startItem;
+		private MenuItem stopItem;
+		private MenuItem optionsItem;
+		private bool dialogOpen = false;
+		private B0	alert	= new B0();
+		private MenuItem aboutItem;
+		private System.Windows.Forms.Timer refreshTimer;
+		private IContainer components;
+
+		private void InitializeComponent() {
+			this.components = new System.ComponentModel.Container();
+			System.Resources.ResourceManager resources =
+				new System.Resources.ResourceManager(typeof(D0));
+			this.trayIcon = new System.Windows.Forms.NotifyIcon(this.components);
+			this.trayMenu = new System.Windows.Forms.ContextMenu();
+			this.optionsItem = new System.Windows.Forms.MenuItem();
+			this.startItem = new System.Windows.Forms.MenuItem();
+			this.stopItem = new System.Windows.Forms.MenuItem();
+			this.exitItem = new System.Windows.Forms.MenuItem();
+			this.aboutItem = new System.Windows.Forms.MenuItem();
+			this.refreshTimer = new System.Windows.Forms.Timer(this.components);
+			// 
+			// trayIcon
+			// 
+			this.trayIcon.ContextMenu = this.trayMenu;
+			this.trayIcon.Icon =
+				((System.Drawing.Icon)(resources.GetObject("notifyIcon1.Icon")));
+			this.trayIcon.Text = "DIOD v0.35b";
+			this.trayIcon.Visible = true;
+			this.trayIcon.DoubleClick +=
+				new System.EventHandler(this.TrayIconDoubleClick);
+			// 
+			// trayMenu
+			// 
+			this.trayMenu.MenuItems.AddRange(
+				new System.Windows.Forms.MenuItem[] {
+														this.optionsItem,
+														this.startItem,
+														this.stopItem,
+														this.exitItem,
+														this.aboutItem});
+			// 
+			// optionsItem
+			// 
+			this.optionsItem.Index = 0;
+			this.optionsItem.Text = "Opcje";
+			this.optionsItem.Click += new System.EventHandler(this.OptionsClick);
+			// 
+			// startItem
+			// 
+			this.startItem.Index = 1;
+			this.startItem.Text = "Start";
+			this.startItem.Click += new System.EventHandler(this.StartClick);
+			// 
+			// stopItem
+			// 
+			this.stopItem.Index = 2;
+			this.stopItem.Text = "Stop";
+			this.stopItem.Click += new System.EventHandler(this.StopClick);
+			// 
+			// exitItem
+			// 
+			this.exitItem.Index = 3;
+			this.exitItem.Text = "Zakoncz";
+			this.exitItem.Click += new System.EventHandler(this.ExitClick);
+			// 
+			// aboutItem
+			// 
+			this.aboutItem.Index = 4;
+			this.aboutItem.Text = "O programie";
+			this.aboutItem.Click += new System.EventHandler(AboutClick);
+			// 
+			// refreshTimer
+			// 
+			this.refreshTimer.Enabled = true;
+			this.refreshTimer.Interval = 1000;
+			this.refreshTimer.Tick += new System.EventHandler(RefreshTimerTick);
+			// 
+			// Form1
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.ClientSize = new System.Drawing.Size(154, 71);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "Form1";
+			this.Text = "DIOD";
+			this.Activated +=
+				new System.EventHandler(this.FormActivated);
+		}
+
+		[STAThread]
+		static void Main() {
+			Application.Run(new D0());
+		}
+
+		private void FormActivated(object sender, System.EventArgs e) {
+			// Hiding on each activation keeps the form itself invisible, so the app appears only
+			// as the tray icon and its dialogs.
+			this.Visible = false;
+		}
+
+		private void ExitClick(object sender, System.EventArgs e) {
+			monitor.B2();
+			this.Close();
+		}
+
+		private void StartClick(object sender, System.EventArgs e) {
+			if (monitor.A2 == 0 && !G0.DetectConnection()) {
+				MessageBox.Show(
+					"Nie znaleziono aktywnego polaczenia Dial-Up"+
+					"\nByc moze chcesz monitorowac karte sieciowa"+
+					"(lub dowolny inny interfejs) - przejdz do opcji.",
+					"ERROR");
+				return;
+			}
+			monitor.A2();
+		}
+
+		private void StopClick(object sender, System.EventArgs e) {
+			monitor.B2();
+			if (alert.Visible)
+				alert.Hide();
+		}
+
+		private void OptionsClick(object sender, System.EventArgs e) {
+			// ShowDialog blocks until the window closes, and the flag stops the menu and a
+			// double-click from opening it a second time.
+			if (dialogOpen) {
+				return;
+			}
+			dialogOpen = true;
+			options.ShowDialog();
+			dialogOpen = false;
+		}
+
+		private void TrayIconDoubleClick(object sender, System.EventArgs e) {
+			if (dialogOpen) {
+				return;
+			}
+			dialogOpen = true;
+			options.ShowDialog();
+			dialogOpen = false;
+		}
+
+		private void AboutClick(object sender, System.EventArgs e) {
+			A0 about = new A0();
+			about.ShowDialog();
+		}
+
+		private void RefreshTimerTick(object sender, System.EventArgs e) {
+			// NotifyIcon.Text throws if the text is longer than 63 characters, so V2 must stay
+			// within that length.
+			trayIcon.Text = monitor.V2;
+			bool pending = false;
+			lock (this) {
+				pending = monitor.T2;
+			}
+			if (pending) {
+				lock (this) {
+					alert.C1.Text = monitor.U2;
+				}
+				alert.Show();
+				alert.Activate();
+				// The flag is cleared only after the notice is shown, so each reported event shows
+				// the notice once.
+				monitor.T2 = false;
+			}
+		}
+	}
+}
