@@ -13,7 +13,7 @@ namespace A0 {
 			options.G5();
 			options.F5();
 			if (options.X5.Checked) {
-				if (monitor.A2 == 0 && !G0.DetectConnection()) {
+				if (monitor.N2 == 0 && !G0.DetectConnection()) {
 					MessageBox.Show("Nie znaleziono aktywnego polaczenia dial-up",
 						"ERROR");
 					// Only the automatic start is skipped here; the form is still built and the
@@ -146,7 +146,7 @@ namespace A0 {
 		}
 
 		private void StartClick(object sender, System.EventArgs e) {
-			if (monitor.A2 == 0 && !G0.DetectConnection()) {
+			if (monitor.N2 == 0 && !G0.DetectConnection()) {
 				MessageBox.Show(
 					"Nie znaleziono aktywnego polaczenia Dial-Up"+
 					"\nByc moze chcesz monitorowac karte sieciowa"+

@@ -1,0 +1,23 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace A0 {
+	public class A0 : System.Windows.Forms.Form {
+		public A0() {
+			Label info = new Label();
+			Button okButton = new Button();
+			info.SetBounds(8, 8, 240, 40);
+			info.Text = "DIOD v0.35b\nMonitor transferu interfejsu sieciowego";
+			okButton.SetBounds(90, 56, 75, 23);
+			okButton.Text = "OK";
+			okButton.DialogResult = DialogResult.OK;
+			this.Controls.AddRange(new Control[] {info, okButton});
+			this.ClientSize = new System.Drawing.Size(256, 88);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Text = "O programie";
+		}
+	}
+}
