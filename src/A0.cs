@@ -1,5 +1,3 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace A0 {
@@ -12,12 +10,10 @@ namespace A0 {
 			okButton.SetBounds(90, 56, 75, 23);
 			okButton.Text = "OK";
 			okButton.DialogResult = DialogResult.OK;
-			this.Controls.AddRange(new Control[] {info, okButton});
-			this.ClientSize = new System.Drawing.Size(256, 88);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Text = "O programie";
+			Controls.AddRange(new Control[] {info, okButton});
+			ClientSize = new System.Drawing.Size(256, 88);
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			Text = "O programie";
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Threading;
 
 namespace A0 {
@@ -50,8 +49,7 @@ namespace A0 {
 			} while (!stop.WaitOne(1000));
 		}
 
-		// One second's step: the rates are the differences from the last reading, and unsigned
-		// subtraction keeps them right when a counter wraps past 2^32.
+		// Unsigned subtraction keeps the rates right when a counter wraps past 2^32.
 		public void R2(uint recv, uint xmit) {
 			if (read) {
 				uint inRate = recv - lastRecv;

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -13,26 +12,20 @@ namespace A0 {
 		private uint saved;
 
 		public F0() {
-			this.interfaceList.SetBounds(8, 8, 232, 95);
-			this.X5.SetBounds(8, 108, 232, 20);
-			this.X5.Text = "Monitoruj od startu programu";
-			this.okButton.SetBounds(165, 134, 75, 23);
-			this.okButton.Text = "OK";
-			this.okButton.Click += new System.EventHandler(this.OkClick);
-			this.Controls.AddRange(new Control[] {this.interfaceList, this.X5, this.okButton});
-			this.ClientSize = new System.Drawing.Size(248, 165);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Text = "Opcje";
-		}
-
-		private RegistryKey Key() {
-			return Registry.CurrentUser.CreateSubKey("A0");
+			interfaceList.SetBounds(8, 8, 232, 95);
+			X5.SetBounds(8, 108, 232, 20);
+			X5.Text = "Monitoruj od startu programu";
+			okButton.SetBounds(165, 134, 75, 23);
+			okButton.Text = "OK";
+			okButton.Click += new System.EventHandler(OkClick);
+			Controls.AddRange(new Control[] {interfaceList, X5, okButton});
+			ClientSize = new System.Drawing.Size(248, 165);
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			Text = "Opcje";
 		}
 
 		public void G5() {
-			using (RegistryKey key = Key()) {
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("A0")) {
 				saved = Convert.ToUInt32(key.GetValue("N2", 0));
 				X5.Checked = Convert.ToInt32(key.GetValue("X5", 0)) == 1;
 			}
@@ -49,11 +42,11 @@ namespace A0 {
 
 		private void OkClick(object sender, System.EventArgs e) {
 			A5.N2 = (uint)interfaceList.SelectedIndex;
-			using (RegistryKey key = Key()) {
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("A0")) {
 				key.SetValue("N2", (int)A5.N2);
 				key.SetValue("X5", X5.Checked ? 1 : 0);
 			}
-			this.DialogResult = DialogResult.OK;
+			DialogResult = DialogResult.OK;
 		}
 	}
 }

@@ -5,13 +5,12 @@
 
 static unsigned int recv_bytes, xmit_bytes;
 
-/* Reads the line of the n-th interface into buf; returns its colon, or NULL past the last. */
+/* The n-th interface's line goes into buf; returns its colon, NULL past the last. */
 static char *find(unsigned int n, char *buf, int size)
 {
 	FILE *f = fopen("/proc/net/dev", "r");
 	char *colon = NULL;
 	unsigned int i = 0;
-
 	if (!f)
 		return NULL;
 	fgets(buf, size, f);
@@ -27,7 +26,6 @@ unsigned int EnumNetInterfaces(void)
 {
 	char buf[512];
 	unsigned int n = 0;
-
 	while (find(n, buf, sizeof buf))
 		n++;
 	return n;
@@ -36,7 +34,6 @@ unsigned int EnumNetInterfaces(void)
 char *GetNetInterfaceName(unsigned int n)
 {
 	char buf[512], *colon = find(n, buf, sizeof buf), *name = buf;
-
 	if (!colon)
 		return NULL;
 	*colon = 0;
@@ -49,7 +46,6 @@ void UpdateNetInterfaceInfo(unsigned int n)
 {
 	char buf[512], *colon = find(n, buf, sizeof buf);
 	unsigned long long r = 0, x = 0;
-
 	if (colon)
 		sscanf(colon + 1, "%llu %*u %*u %*u %*u %*u %*u %*u %llu", &r, &x);
 	recv_bytes = r;

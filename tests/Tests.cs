@@ -1,0 +1,155 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace A0 {
+	public class Tests : IDisposable {
+		const string StartText = "DIOD v0.35b";
+
+		static T Get<T>(object o, string name) {
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		static void Call(D0 form, string method) {
+			typeof(D0).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(form, new object[] {null, EventArgs.Empty});
+		}
+
+		// Runs the action from the message loop of the modal dialog that opens next.
+		static void Later(Action action) {
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate { timer.Stop(); action(); };
+			timer.Start();
+		}
+
+		static D0 Run(int iface, int autoStart) {
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("A0")) {
+				key.SetValue("N2", iface);
+				key.SetValue("X5", autoStart);
+			}
+			return new D0();
+		}
+
+		public void Dispose() {
+			Registry.CurrentUser.DeleteSubKeyTree("A0", false);
+		}
+
+		[Fact]
+		public void StartShowsTrayIconAndMenu() {
+			D0 form = Run(0, 0);
+			Assert.Equal(StartText, Get<NotifyIcon>(form, "trayIcon").Text);
+			Assert.Equal(new[] {"Opcje", "Start", "Stop", "Zakoncz", "O programie"},
+				Get<ContextMenu>(form, "trayMenu").MenuItems.Cast<MenuItem>().Select(m => m.Text));
+			form.Dispose();
+		}
+
+		[Fact]
+		public void StartShowsRatesAndStopRestoresText() {
+			D0 form = Run(1, 0);
+			NotifyIcon icon = Get<NotifyIcon>(form, "trayIcon");
+			Call(form, "StartClick");
+			Thread.Sleep(1500);
+			Call(form, "RefreshTimerTick");
+			Assert.StartsWith(E0.GetNetInterfaceName(1) + ": odb. ", icon.Text);
+			Call(form, "StopClick");
+			Call(form, "RefreshTimerTick");
+			Assert.Equal(StartText, icon.Text);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void NoticeShowsOncePerEventAndCloseOnlyHidesIt() {
+			D0 form = Run(0, 0);
+			C0 monitor = Get<C0>(form, "monitor");
+			B0 alert = Get<B0>(form, "alert");
+			for (int round = 0; round < 2; round++) {
+				for (int i = 0; i <= 60; i++) {
+					monitor.R2(0, 0);
+				}
+				monitor.R2(2000, 0);
+				Call(form, "RefreshTimerTick");
+				Assert.True(alert.Visible);
+				Assert.Equal(monitor.U2, alert.C1.Text);
+				Assert.False(monitor.T2);
+				alert.Close();
+				Assert.False(alert.Visible);
+				Assert.False(alert.IsDisposed);
+			}
+			form.Dispose();
+		}
+
+		[Fact]
+		public void OptionsAreSavedAndRestartStartsMonitoring() {
+			D0 form = Run(99, 0);
+			F0 options = Get<F0>(form, "options");
+			Assert.Equal(0u, Get<C0>(form, "monitor").N2);
+			Later(delegate {
+				Call(form, "TrayIconDoubleClick");
+				Get<ListBox>(options, "interfaceList").SelectedIndex = 1;
+				options.X5.Checked = true;
+				Get<Button>(options, "okButton").PerformClick();
+			});
+			Call(form, "OptionsClick");
+			Assert.Equal(1u, Get<C0>(form, "monitor").N2);
+			form.Dispose();
+			form = new D0();
+			C0 monitor = Get<C0>(form, "monitor");
+			Thread.Sleep(1500);
+			Assert.StartsWith(E0.GetNetInterfaceName(1) + ": odb. ", monitor.V2);
+			Call(form, "ExitClick");
+			Assert.True(form.IsDisposed);
+			Assert.Equal(StartText, monitor.V2);
+		}
+
+		[Fact]
+		public void AboutOpensAndClosesWithOk() {
+			D0 form = Run(0, 0);
+			string text = null;
+			Later(delegate {
+				Form about = Application.OpenForms[Application.OpenForms.Count - 1];
+				text = about.Controls[0].Text;
+				((Button)about.Controls[1]).PerformClick();
+			});
+			Call(form, "AboutClick");
+			Assert.StartsWith(StartText, text);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void RatesSurviveCounterWrapAndTextIsCut() {
+			C0 monitor = new C0();
+			monitor.R2(uint.MaxValue - 99, 5);
+			monitor.R2(100, 10);
+			Assert.Contains("odb. 200 B/s, wys. 5 B/s", monitor.V2);
+			typeof(C0).GetField("name", BindingFlags.NonPublic | BindingFlags.Instance)
+				.SetValue(monitor, new string('x', 40));
+			monitor.R2(100, 10);
+			Assert.Equal(63, monitor.V2.Length);
+		}
+
+		[Fact]
+		public void OneNoticePerIdleSpell() {
+			C0 monitor = new C0();
+			for (int i = 0; i <= 60; i++) {
+				monitor.R2(0, 0);
+			}
+			Assert.True(monitor.T2);
+			monitor.T2 = false;
+			for (int i = 0; i < 100; i++) {
+				monitor.R2(0, 0);
+			}
+			Assert.False(monitor.T2);
+			for (int i = 0; i < 60; i++) {
+				monitor.R2(1000, 24);
+			}
+			Assert.False(monitor.T2);
+			monitor.R2(1000, 24);
+			Assert.True(monitor.T2);
+		}
+	}
+}
