@@ -29,6 +29,8 @@ namespace A0 {
 				if(components != null) {
 					components.Dispose();
 				}
+				// Mono's NotifyIcon doesn't join the container.
+				trayIcon.Dispose();
 			}
 			base.Dispose(disposing);
 		}
