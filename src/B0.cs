@@ -17,7 +17,7 @@ namespace A0 {
 			Text = "DIOD";
 		}
 
-		// D0 shows this one instance again at the next event, so X hides it instead of disposing.
+		// D0 shows this form again at the next event, so X only hides it.
 		protected override void OnClosing(CancelEventArgs e) {
 			e.Cancel = true;
 			Hide();

@@ -2,8 +2,8 @@ using System.Threading;
 
 namespace A0 {
 	public class C0 {
-		public uint N2 = 0;
-		public bool T2 = false;
+		public uint N2;
+		public bool T2;
 		public string U2 = "";
 		public string V2;
 		private Thread thread;

@@ -5,7 +5,6 @@
 
 static unsigned int recv_bytes, xmit_bytes;
 
-/* The n-th interface's line goes into buf; returns its colon, NULL past the last. */
 static char *find(unsigned int n, char *buf, int size)
 {
 	FILE *f = fopen("/proc/net/dev", "r");

@@ -19,7 +19,7 @@ namespace A0 {
 				.Invoke(form, new object[] {null, EventArgs.Empty});
 		}
 
-		// Runs the action from the message loop of the modal dialog that opens next.
+		// Runs in the loop of the modal dialog that opens next.
 		static void Later(Action action) {
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 300;
@@ -49,9 +49,12 @@ namespace A0 {
 		}
 
 		[Fact]
-		public void StartShowsRatesAndStopRestoresText() {
-			D0 form = Run(1, 0);
+		public void StartNeedsDialUpOnFirstInterfaceAndStopRestoresText() {
+			D0 form = Run(0, 0);
 			NotifyIcon icon = Get<NotifyIcon>(form, "trayIcon");
+			Later(delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); });
+			Call(form, "StartClick");
+			Get<C0>(form, "monitor").N2 = 1;
 			Call(form, "StartClick");
 			Thread.Sleep(1500);
 			Call(form, "RefreshTimerTick");
