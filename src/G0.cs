@@ -1,7 +1,8 @@
 namespace A0 {
 	public class G0 {
 		public static bool DetectConnection() {
-			for (uint i = 0; i < E0.EnumNetInterfaces(); i++) {
+			uint count = E0.EnumNetInterfaces();
+			for (uint i = 0; i < count; i++) {
 				if (E0.GetNetInterfaceName(i).ToUpper().Contains("PPP")) {
 					return true;
 				}
