@@ -188,6 +188,7 @@ namespace A0 {
 		private void AboutClick(object sender, System.EventArgs e) {
 			A0 about = new A0();
 			about.ShowDialog();
+			about.Dispose();
 		}
 
 		private void RefreshTimerTick(object sender, System.EventArgs e) {
