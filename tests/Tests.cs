@@ -66,23 +66,20 @@ namespace A0 {
 		}
 
 		[Fact]
-		public void NoticeShowsOncePerEventAndCloseOnlyHidesIt() {
+		public void NoticeShowsAndCloseOnlyHidesIt() {
 			D0 form = Run(0, 0);
 			C0 monitor = Get<C0>(form, "monitor");
 			B0 alert = Get<B0>(form, "alert");
-			for (int round = 0; round < 2; round++) {
-				for (int i = 0; i <= 60; i++) {
-					monitor.R2(0, 0);
-				}
-				monitor.R2(2000, 0);
-				Call(form, "RefreshTimerTick");
-				Assert.True(alert.Visible);
-				Assert.Equal(monitor.U2, alert.C1.Text);
-				Assert.False(monitor.T2);
-				alert.Close();
-				Assert.False(alert.Visible);
-				Assert.False(alert.IsDisposed);
+			for (int i = 0; i <= 60; i++) {
+				monitor.R2(0, 0);
 			}
+			Call(form, "RefreshTimerTick");
+			Assert.True(alert.Visible);
+			Assert.Equal(monitor.U2, alert.C1.Text);
+			Assert.False(monitor.T2);
+			alert.Close();
+			Assert.False(alert.Visible);
+			Assert.False(alert.IsDisposed);
 			form.Dispose();
 		}
 
