@@ -195,7 +195,7 @@ namespace A0 {
 			// NotifyIcon.Text throws if the text is longer than 63 characters, so V2 must stay
 			// within that length.
 			trayIcon.Text = monitor.V2;
-			bool pending = false;
+			bool pending;
 			lock (this) {
 				pending = monitor.T2;
 			}
