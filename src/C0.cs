@@ -4,7 +4,7 @@ namespace A0 {
 	public class C0 {
 		public uint N2;
 		public bool T2;
-		public string U2 = "";
+		public string U2;
 		public string V2;
 		private Thread thread;
 		private ManualResetEvent stop = new ManualResetEvent(false);
@@ -49,7 +49,7 @@ namespace A0 {
 			} while (!stop.WaitOne(1000));
 		}
 
-		// Unsigned subtraction keeps the rates right when a counter wraps past 2^32.
+		// Unsigned differences stay right when a counter wraps.
 		public void R2(uint recv, uint xmit) {
 			if (read) {
 				uint inRate = recv - lastRecv;
