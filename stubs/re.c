@@ -1,5 +1,4 @@
-/* Stand-in for Windows' re.dll, which can't be had here: E0's five functions read the
-   interface counters from /proc/net/dev. Built as libre.so, which Mono loads for "re.dll". */
+/* Stand-in for Windows' re.dll, which can't be had here: reads the counters from /proc/net/dev. */
 #include <stdio.h>
 #include <string.h>
 

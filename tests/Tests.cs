@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -19,9 +18,8 @@ namespace A0 {
 				.Invoke(form, new object[] {null, EventArgs.Empty});
 		}
 
-		// Runs in the loop of the modal dialog that opens next.
 		static void Later(Action action) {
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			Timer timer = new Timer();
 			timer.Interval = 300;
 			timer.Tick += delegate { timer.Stop(); action(); };
 			timer.Start();
@@ -56,7 +54,7 @@ namespace A0 {
 			Call(form, "StartClick");
 			Get<C0>(form, "monitor").N2 = 1;
 			Call(form, "StartClick");
-			Thread.Sleep(1500);
+			System.Threading.Thread.Sleep(1500);
 			Call(form, "RefreshTimerTick");
 			Assert.StartsWith(E0.GetNetInterfaceName(1) + ": odb. ", icon.Text);
 			Call(form, "StopClick");
@@ -99,7 +97,7 @@ namespace A0 {
 			form.Dispose();
 			form = new D0();
 			C0 monitor = Get<C0>(form, "monitor");
-			Thread.Sleep(1500);
+			System.Threading.Thread.Sleep(1500);
 			Assert.StartsWith(E0.GetNetInterfaceName(1) + ": odb. ", monitor.V2);
 			Call(form, "ExitClick");
 			Assert.True(form.IsDisposed);
