@@ -2,10 +2,10 @@ using System.Threading;
 
 namespace A0 {
 	public class C0 {
-		public uint N2;
-		public bool T2;
-		public string U2;
-		public string V2;
+		public uint Index;
+		public bool Pending;
+		public string Notice;
+		public string Text;
 		private Thread thread;
 		private ManualResetEvent stop = new ManualResetEvent(false);
 		private string name;
@@ -14,16 +14,16 @@ namespace A0 {
 		private uint lastXmit;
 		private int idle;
 
-		public void I2() {
-			V2 = "DIOD v0.35b";
-			T2 = false;
+		public void Reset() {
+			Text = "DIOD v0.35b";
+			Pending = false;
 		}
 
-		public void A2() {
+		public void Start() {
 			if (thread != null) {
 				return;
 			}
-			name = E0.GetNetInterfaceName(N2);
+			name = E0.GetNetInterfaceName(Index);
 			read = false;
 			idle = 0;
 			stop.Reset();
@@ -32,35 +32,35 @@ namespace A0 {
 			thread.Start();
 		}
 
-		public void B2() {
+		public void Stop() {
 			if (thread == null) {
 				return;
 			}
 			stop.Set();
 			thread.Join();
 			thread = null;
-			I2();
+			Reset();
 		}
 
 		private void Run() {
 			do {
-				E0.UpdateNetInterfaceInfo(N2);
-				R2(E0.GetNetInterfaceRecv(), E0.GetNetInterfaceXmit());
+				E0.UpdateNetInterfaceInfo(Index);
+				Step(E0.GetNetInterfaceRecv(), E0.GetNetInterfaceXmit());
 			} while (!stop.WaitOne(1000));
 		}
 
 		// Unsigned differences stay right when a counter wraps.
-		public void R2(uint recv, uint xmit) {
+		public void Step(uint recv, uint xmit) {
 			if (read) {
 				uint inRate = recv - lastRecv;
 				uint outRate = xmit - lastXmit;
 				string text = name + ": odb. " + inRate + " B/s, wys. " + outRate + " B/s";
-				V2 = text.Length > 63 ? text.Substring(0, 63) : text;
+				Text = text.Length > 63 ? text.Substring(0, 63) : text;
 				if ((ulong)inRate + outRate >= 1024) {
 					idle = 0;
 				} else if (++idle == 60) {
-					U2 = "Od 60 sekund przez " + name + " plynie mniej niz 1 KB/s";
-					T2 = true;
+					Notice = "Od 60 sekund przez " + name + " plynie mniej niz 1 KB/s";
+					Pending = true;
 				}
 			}
 			lastRecv = recv;

@@ -8,19 +8,19 @@ namespace A0 {
 		public D0() {
 			InitializeComponent();
 			options.A5 = monitor;
-			monitor.I2();
+			monitor.Reset();
 			options.B5 = E0.EnumNetInterfaces();
 			options.G5();
 			options.F5();
 			if (options.X5.Checked) {
-				if (monitor.N2 == 0 && !G0.DetectConnection()) {
+				if (monitor.Index == 0 && !G0.DetectConnection()) {
 					MessageBox.Show("Nie znaleziono aktywnego polaczenia dial-up",
 						"ERROR");
 					// Only the automatic start is skipped here; the form is still built and the
 					// tray icon stays available.
 					return;
 				}
-				monitor.A2();
+				monitor.Start();
 			}
 		}
 
@@ -143,12 +143,12 @@ namespace A0 {
 		}
 
 		private void ExitClick(object sender, System.EventArgs e) {
-			monitor.B2();
+			monitor.Stop();
 			this.Close();
 		}
 
 		private void StartClick(object sender, System.EventArgs e) {
-			if (monitor.N2 == 0 && !G0.DetectConnection()) {
+			if (monitor.Index == 0 && !G0.DetectConnection()) {
 				MessageBox.Show(
 					"Nie znaleziono aktywnego polaczenia Dial-Up"+
 					"\nByc moze chcesz monitorowac karte sieciowa"+
@@ -156,11 +156,11 @@ namespace A0 {
 					"ERROR");
 				return;
 			}
-			monitor.A2();
+			monitor.Start();
 		}
 
 		private void StopClick(object sender, System.EventArgs e) {
-			monitor.B2();
+			monitor.Stop();
 			if (alert.Visible)
 				alert.Hide();
 		}
@@ -192,22 +192,22 @@ namespace A0 {
 		}
 
 		private void RefreshTimerTick(object sender, System.EventArgs e) {
-			// NotifyIcon.Text throws if the text is longer than 63 characters, so V2 must stay
+			// NotifyIcon.Text throws if the text is longer than 63 characters, so Text must stay
 			// within that length.
-			trayIcon.Text = monitor.V2;
+			trayIcon.Text = monitor.Text;
 			bool pending;
 			lock (this) {
-				pending = monitor.T2;
+				pending = monitor.Pending;
 			}
 			if (pending) {
 				lock (this) {
-					alert.C1.Text = monitor.U2;
+					alert.C1.Text = monitor.Notice;
 				}
 				alert.Show();
 				alert.Activate();
 				// The flag is cleared only after the notice is shown, so each reported event shows
 				// the notice once.
-				monitor.T2 = false;
+				monitor.Pending = false;
 			}
 		}
 	}

@@ -37,13 +37,13 @@ namespace A0 {
 				interfaceList.Items.Add(E0.GetNetInterfaceName(i));
 			}
 			interfaceList.SelectedIndex = saved < B5 ? (int)saved : 0;
-			A5.N2 = (uint)interfaceList.SelectedIndex;
+			A5.Index = (uint)interfaceList.SelectedIndex;
 		}
 
 		private void OkClick(object sender, System.EventArgs e) {
-			A5.N2 = (uint)interfaceList.SelectedIndex;
+			A5.Index = (uint)interfaceList.SelectedIndex;
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("A0")) {
-				key.SetValue("N2", (int)A5.N2);
+				key.SetValue("N2", (int)A5.Index);
 				key.SetValue("X5", X5.Checked ? 1 : 0);
 			}
 			DialogResult = DialogResult.OK;

@@ -52,7 +52,7 @@ namespace A0 {
 			NotifyIcon icon = Get<NotifyIcon>(form, "trayIcon");
 			Later(delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); });
 			Call(form, "StartClick");
-			Get<C0>(form, "monitor").N2 = 1;
+			Get<C0>(form, "monitor").Index = 1;
 			Call(form, "StartClick");
 			System.Threading.Thread.Sleep(1500);
 			Call(form, "RefreshTimerTick");
@@ -69,12 +69,12 @@ namespace A0 {
 			C0 monitor = Get<C0>(form, "monitor");
 			B0 alert = Get<B0>(form, "alert");
 			for (int i = 0; i <= 60; i++) {
-				monitor.R2(0, 0);
+				monitor.Step(0, 0);
 			}
 			Call(form, "RefreshTimerTick");
 			Assert.True(alert.Visible);
-			Assert.Equal(monitor.U2, alert.C1.Text);
-			Assert.False(monitor.T2);
+			Assert.Equal(monitor.Notice, alert.C1.Text);
+			Assert.False(monitor.Pending);
 			alert.Close();
 			Assert.False(alert.Visible);
 			Assert.False(alert.IsDisposed);
@@ -85,7 +85,7 @@ namespace A0 {
 		public void OptionsAreSavedAndRestartStartsMonitoring() {
 			D0 form = Run(99, 0);
 			F0 options = Get<F0>(form, "options");
-			Assert.Equal(0u, Get<C0>(form, "monitor").N2);
+			Assert.Equal(0u, Get<C0>(form, "monitor").Index);
 			Later(delegate {
 				Call(form, "TrayIconDoubleClick");
 				Get<ListBox>(options, "interfaceList").SelectedIndex = 1;
@@ -93,15 +93,15 @@ namespace A0 {
 				Get<Button>(options, "okButton").PerformClick();
 			});
 			Call(form, "OptionsClick");
-			Assert.Equal(1u, Get<C0>(form, "monitor").N2);
+			Assert.Equal(1u, Get<C0>(form, "monitor").Index);
 			form.Dispose();
 			form = new D0();
 			C0 monitor = Get<C0>(form, "monitor");
 			System.Threading.Thread.Sleep(1500);
-			Assert.StartsWith(E0.GetNetInterfaceName(1) + ": odb. ", monitor.V2);
+			Assert.StartsWith(E0.GetNetInterfaceName(1) + ": odb. ", monitor.Text);
 			Call(form, "ExitClick");
 			Assert.True(form.IsDisposed);
-			Assert.Equal(StartText, monitor.V2);
+			Assert.Equal(StartText, monitor.Text);
 		}
 
 		[Fact]
@@ -121,33 +121,33 @@ namespace A0 {
 		[Fact]
 		public void RatesSurviveCounterWrapAndTextIsCut() {
 			C0 monitor = new C0();
-			monitor.R2(uint.MaxValue - 99, 5);
-			monitor.R2(100, 10);
-			Assert.Contains("odb. 200 B/s, wys. 5 B/s", monitor.V2);
+			monitor.Step(uint.MaxValue - 99, 5);
+			monitor.Step(100, 10);
+			Assert.Contains("odb. 200 B/s, wys. 5 B/s", monitor.Text);
 			typeof(C0).GetField("name", BindingFlags.NonPublic | BindingFlags.Instance)
 				.SetValue(monitor, new string('x', 40));
-			monitor.R2(100, 10);
-			Assert.Equal(63, monitor.V2.Length);
+			monitor.Step(100, 10);
+			Assert.Equal(63, monitor.Text.Length);
 		}
 
 		[Fact]
 		public void OneNoticePerIdleSpell() {
 			C0 monitor = new C0();
 			for (int i = 0; i <= 60; i++) {
-				monitor.R2(0, 0);
+				monitor.Step(0, 0);
 			}
-			Assert.True(monitor.T2);
-			monitor.T2 = false;
+			Assert.True(monitor.Pending);
+			monitor.Pending = false;
 			for (int i = 0; i < 100; i++) {
-				monitor.R2(0, 0);
+				monitor.Step(0, 0);
 			}
-			Assert.False(monitor.T2);
+			Assert.False(monitor.Pending);
 			for (int i = 0; i < 60; i++) {
-				monitor.R2(1000, 24);
+				monitor.Step(1000, 24);
 			}
-			Assert.False(monitor.T2);
-			monitor.R2(1000, 24);
-			Assert.True(monitor.T2);
+			Assert.False(monitor.Pending);
+			monitor.Step(1000, 24);
+			Assert.True(monitor.Pending);
 		}
 	}
 }
