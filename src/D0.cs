@@ -7,12 +7,12 @@ namespace A0 {
 	public class D0 : System.Windows.Forms.Form {
 		public D0() {
 			InitializeComponent();
-			options.A5 = monitor;
+			options.Monitor = monitor;
 			monitor.Reset();
-			options.B5 = E0.EnumNetInterfaces();
-			options.G5();
-			options.F5();
-			if (options.X5.Checked) {
+			options.Count = E0.EnumNetInterfaces();
+			options.LoadSettings();
+			options.Fill();
+			if (options.AutoStart.Checked) {
 				if (monitor.Index == 0 && !G0.DetectConnection()) {
 					MessageBox.Show("Nie znaleziono aktywnego polaczenia dial-up",
 						"ERROR");

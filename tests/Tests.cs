@@ -89,7 +89,7 @@ namespace A0 {
 			Later(delegate {
 				Call(form, "TrayIconDoubleClick");
 				Get<ListBox>(options, "interfaceList").SelectedIndex = 1;
-				options.X5.Checked = true;
+				options.AutoStart.Checked = true;
 				Get<Button>(options, "okButton").PerformClick();
 			});
 			Call(form, "OptionsClick");
