@@ -3,15 +3,15 @@ using System.Windows.Forms;
 
 namespace A0 {
 	public class B0 : System.Windows.Forms.Form {
-		public Label C1 = new Label();
+		public Label Message = new Label();
 		private Button okButton = new Button();
 
 		public B0() {
-			C1.SetBounds(8, 8, 280, 40);
+			Message.SetBounds(8, 8, 280, 40);
 			okButton.SetBounds(110, 56, 75, 23);
 			okButton.Text = "OK";
 			okButton.Click += delegate { Hide(); };
-			Controls.AddRange(new Control[] {C1, okButton});
+			Controls.AddRange(new Control[] {Message, okButton});
 			ClientSize = new System.Drawing.Size(296, 88);
 			FormBorderStyle = FormBorderStyle.FixedSingle;
 			Text = "DIOD";

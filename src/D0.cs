@@ -201,7 +201,7 @@ namespace A0 {
 			}
 			if (pending) {
 				lock (this) {
-					alert.C1.Text = monitor.Notice;
+					alert.Message.Text = monitor.Notice;
 				}
 				alert.Show();
 				alert.Activate();

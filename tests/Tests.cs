@@ -73,7 +73,7 @@ namespace A0 {
 			}
 			Call(form, "RefreshTimerTick");
 			Assert.True(alert.Visible);
-			Assert.Equal(monitor.Notice, alert.C1.Text);
+			Assert.Equal(monitor.Notice, alert.Message.Text);
 			Assert.False(monitor.Pending);
 			alert.Close();
 			Assert.False(alert.Visible);
